@@ -1,0 +1,36 @@
+using UnityEngine;
+
+public class Pivot : MonoBehaviour
+{
+    // Start is called before the first frame update
+    private SpriteRenderer playerSprite;
+    void Start()
+    {
+        playerSprite = GameObject.FindGameObjectWithTag("Player").GetComponent<SpriteRenderer>();
+
+        if (gameData.playerSprite != null) {
+            playerSprite.sprite = gameData.playerSprite;
+        }
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+// If the game is paused, no updates are performed at all
+        if (!manager.gameIsPaused) {
+// Find the direction of the mouse position with respect to the pivot position of the player
+            Vector3 rotation = Camera.main.ScreenToWorldPoint(Input.mousePosition) - transform.position;
+            rotation.Normalize();
+// Inverse trigonometric functions to calculate the angle to the mouse with respect to the pivot position
+            float angle = Mathf.Atan2(rotation.y, rotation.x) * Mathf.Rad2Deg;
+// Standard rotation to set the current weapon to face towards the mouse position
+            transform.rotation = Quaternion.Euler(0, 0, angle);
+            
+            if (angle > 90 || angle < -90) {
+                playerSprite.flipX = true;
+            } else {
+                playerSprite.flipX = false;
+            }
+        }
+    }
+}
