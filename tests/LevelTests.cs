@@ -70,35 +70,32 @@ public class LevelTests
     }
 
     [Fact]
-    public void ProjectileHurtsTheEnemyItHitsAndGoesOrGoesAfterItsLifespan()
+    public void ProjectileHurtsALivingEnemyItHitsAndGoesOrGoesAfterItsLifespan()
     {
         Game.Load(2);
         Game.Run(1);
         GameObject prefab = Game.Find<Weapon>("Weapon").projectilePrefab;
+        Projectile Shot(float x, float y, float lifespan)
+        {
+            Projectile shot = Object.Instantiate(prefab, new Vector3(x, y, 0f), Quaternion.identity).GetComponent<Projectile>();
+            shot.damage = 12f;
+            shot.lifespan = lifespan;
+            return shot;
+        }
         combatManager enemy = Game.Enemy(5f, 5f);
-        Projectile hit = Object.Instantiate(prefab, new Vector3(5f, 5f, 0f), Quaternion.identity).GetComponent<Projectile>();
-        Projectile miss = Object.Instantiate(prefab, new Vector3(-5f, -5f, 0f), Quaternion.identity).GetComponent<Projectile>();
-        hit.damage = 12f;
-        hit.lifespan = miss.lifespan = 0.2f;
+        Shot(5f, 5f, 0.2f);
+        Projectile miss = Shot(-5f, -5f, 0.2f);
         Game.Run(1);
         Assert.Equal(18f, Game.Child<Slider>(enemy, "Healthbar Canvas/Healthbar Slider").value);
         Assert.Equal(new[] { miss }, Object.FindObjectsOfType<Projectile>());
-        Game.Run(5);
-        Assert.Single(Object.FindObjectsOfType<Projectile>());
-        Game.Run(7);
-        Assert.Empty(Object.FindObjectsOfType<Projectile>());
-    }
 
-    [Fact]
-    public void ProjectilePassesAnEnemyThatIsAlreadyDead()
-    {
-        Game.Load(2);
-        Game.Run(1);
-        combatManager enemy = Game.Enemy(5f, 5f);
-        GameObject projectile = Object.Instantiate(Game.Find<Weapon>("Weapon").projectilePrefab, new Vector3(5f, 5f, 0f), Quaternion.identity);
-        projectile.GetComponent<Projectile>().lifespan = 1f;
-        Engine.Frame(() => enemy.TakeDamage(30f));
-        Assert.Single(Object.FindObjectsOfType<Projectile>());
+        // An enemy already dead in this frame lets the projectile pass
+        Projectile late = Shot(5f, 5f, 1f);
+        Engine.Frame(() => enemy.TakeDamage(18f));
+        Game.Run(5);
+        Assert.Equal(new[] { miss, late }, Object.FindObjectsOfType<Projectile>());
+        Game.Run(7);
+        Assert.Equal(new[] { late }, Object.FindObjectsOfType<Projectile>());
     }
 
     [Fact]
