@@ -24,8 +24,9 @@ public class LevelTests
         Assert.Equal(weapon.core.capacity, energy.maxValue);
         Assert.Equal(weapon.core.capacity, energy.value);
 
-        // Two projectiles always fit in the energy, and half a second between shots
+        // Two projectiles always fit in the energy, half a second between shots, none flies off to hit an enemy
         weapon.projectilesPerShot = 2;
+        weapon.speed = 0f;
         weapon.fireRate = 2f;
         weapon.lifespan = 10f;
         Input.Hold(new KeyCode[0], "Fire1");
