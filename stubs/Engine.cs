@@ -80,8 +80,8 @@ namespace UnityEngine
             {
                 destroys.Remove(destroy);
                 if (destroy.target is GameObject gone) objects.RemoveAll(o => Within(o.transform, gone.transform));
-                invokes.RemoveAll(i => !objects.Contains(i.target.gameObject));
             }
+            invokes.RemoveAll(i => !objects.Contains(i.target.gameObject));
             Input.EndFrame();
             if (sceneToLoad.HasValue) Load(sceneToLoad.Value);
         }
