@@ -27,7 +27,7 @@ public class Circuits : ScriptableObject
         // Higher luck lowers the roll threshold for every tier
         float baseWeight = 10f / luck;
         // d100 roll
-        int progessBar = UnityEngine.Random.Range(1,100);
+        int progessBar = UnityEngine.Random.Range(1,101);
         // Load the sprites to get an appearance associated with a tier
         Sprite[] all = Resources.LoadAll<UnityEngine.Sprite>("Sprites/Items");
 
@@ -61,7 +61,7 @@ public class Circuits : ScriptableObject
 
         // Splits the ability points into 2 stats that sum to the ability points
         int[] components = RandomlySplit(2, abilityPoints);
-        fireRate += components[0]/5;
+        fireRate += components[0]/5f;
         power += components[1]*5;
 
         name = "Default circuit";

@@ -19,7 +19,7 @@ public class Core : ScriptableObject
 
         float baseWeight = 10f / luck;
         // d100 roll
-        int progessBar = UnityEngine.Random.Range(1,100);
+        int progessBar = UnityEngine.Random.Range(1,101);
 
         Sprite[] all = Resources.LoadAll<UnityEngine.Sprite>("Sprites/Items");
 

@@ -25,7 +25,7 @@ public class Prism : ScriptableObject
 
         float baseWeight = 10f / luck;
         // d100 roll
-        int progessBar = UnityEngine.Random.Range(1,100);
+        int progessBar = UnityEngine.Random.Range(1,101);
 
         Sprite[] all = Resources.LoadAll<UnityEngine.Sprite>("Sprites/Items");
 
@@ -62,16 +62,16 @@ public class Prism : ScriptableObject
         //Projectile type affects speed, spread, number of projectiles, and the lifespan of the projectiles
         if (projectileType == "beams") {
             int[] components = RandomlySplit(3, Mathf.RoundToInt(abilityPoints * 0.75f));
-            projectileLifespan += components[0]/10;
-            projectileNumber += Mathf.RoundToInt(components[1]/10);
-            projectileSpread -= components[2]/10;
+            projectileLifespan += components[0]/10f;
+            projectileNumber += Mathf.RoundToInt(components[1]/10f);
+            projectileSpread -= components[2]/10f;
             projectileSpeed = 0; 
         } else {
             int[] components = RandomlySplit(4, abilityPoints);
-            projectileLifespan += components[0]/10;
-            projectileNumber += Mathf.RoundToInt(components[1]/5);
+            projectileLifespan += components[0]/10f;
+            projectileNumber += Mathf.RoundToInt(components[1]/5f);
             projectileSpeed += components[2];
-            projectileSpread -= components[3]/2;
+            projectileSpread -= components[3]/2f;
         }
 
         name = "Default Prism";

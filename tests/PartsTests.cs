@@ -14,7 +14,7 @@ public class PartsTests
             Assert.Equal(9 + circuit.tier, Game.Index(circuit.appearance));
             int damagePoints = (int)(circuit.power - 1) / 5, ratePoints = circuitPoints[circuit.tier - 1] - damagePoints;
             Assert.True(damagePoints >= 1 && ratePoints >= 1);
-            Assert.Equal(1 + ratePoints / 5, circuit.fireRate);
+            Assert.Equal(1 + ratePoints / 5f, circuit.fireRate, 3);
 
             Core core = ScriptableObject.CreateInstance<Core>();
             core.init();
@@ -23,12 +23,12 @@ public class PartsTests
             Assert.True(capacityPoints >= 1 && rechargePoints >= 1);
             Assert.Equal(2.5f + rechargePoints / 1.5f, core.rechargeRate, 3);
 
-            // Lifespan, number and spread each keep only a band of their points; speed keeps all
+            // Only the number of projectiles is rounded, to within 2 of its points
             Prism prism = ScriptableObject.CreateInstance<Prism>();
             prism.init();
             Assert.Equal(prism.tier - 1, Game.Index(prism.appearance));
-            int least = Mathf.RoundToInt((prism.projectileLifespan - 0.5f) * 10) + (prism.projectileNumber - 1) * 5 + (int)(20 - prism.projectileSpread) * 2;
-            Assert.InRange(prismPoints[prism.tier - 1] - (prism.projectileSpeed - 1) - least, 0, 9 + 4 + 1);
+            int least = Mathf.RoundToInt((prism.projectileLifespan - 0.5f) * 10) + (prism.projectileNumber - 1) * 5 + Mathf.RoundToInt((20 - prism.projectileSpread) * 2);
+            Assert.InRange(prismPoints[prism.tier - 1] - (prism.projectileSpeed - 1) - least, -2, 2);
         }
     }
 }
