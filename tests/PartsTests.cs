@@ -27,8 +27,8 @@ public class PartsTests
             Prism prism = ScriptableObject.CreateInstance<Prism>();
             prism.init();
             Assert.Equal(prism.tier - 1, Game.Index(prism.appearance));
-            int least = Mathf.RoundToInt((prism.projectileLifespan - 0.5f) * 10) + (prism.projectileNumber - 1) * 5 + Mathf.RoundToInt((20 - prism.projectileSpread) * 2);
-            Assert.InRange(prismPoints[prism.tier - 1] - (prism.projectileSpeed - 1) - least, -2, 2);
+            int counted = Mathf.RoundToInt((prism.projectileLifespan - 0.5f) * 10) + (prism.projectileNumber - 1) * 5 + Mathf.RoundToInt((20 - prism.projectileSpread) * 2);
+            Assert.InRange(prismPoints[prism.tier - 1] - (prism.projectileSpeed - 1) - counted, -2, 2);
         }
     }
 }
