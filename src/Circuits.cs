@@ -27,28 +27,28 @@ public class Circuits : ScriptableObject
         // Higher luck lowers the roll threshold for every tier
         float baseWeight = 10f / luck;
         // d100 roll
-        int progessBar = UnityEngine.Random.Range(1,101);
+        int roll = UnityEngine.Random.Range(1,101);
         // Load the sprites to get an appearance associated with a tier
         Sprite[] all = Resources.LoadAll<UnityEngine.Sprite>("Sprites/Items");
 
         // Root functions to make it harder for a player to get to the next level. A plot of them all shows that every tier above one grows exponentially unlikely to be generated based upon the luck
         // Tier 2 Triangle Circuit: 11% at luck 1 to 14% at luck 100
-        if (progessBar >= 41 * Math.Pow(baseWeight, 0.9) && progessBar <= 60 * Math.Pow(baseWeight, 0.8)) {
+        if (roll >= 41 * Math.Pow(baseWeight, 0.9) && roll <= 60 * Math.Pow(baseWeight, 0.8)) {
             tier = 2;
             abilityPoints = 50;
             appearance = all[11];
         // Tier 3 Quadrilateral: 5% at luck 1 to 7% at luck 100
-        } else if (progessBar >= 61 * Math.Pow(baseWeight, 0.8) && progessBar <= 80 * Math.Pow(baseWeight, 0.6)) {
+        } else if (roll >= 61 * Math.Pow(baseWeight, 0.8) && roll <= 80 * Math.Pow(baseWeight, 0.6)) {
             tier = 3;
             abilityPoints = 80;
             appearance = all[12];
         // Tier 4 Pentagon: 4% at luck 1 to 6% at luck 100
-        } else if (progessBar >= 81 * Math.Pow(baseWeight, 0.6) && progessBar <= 95 * Math.Pow(baseWeight, 0.4)) {
+        } else if (roll >= 81 * Math.Pow(baseWeight, 0.6) && roll <= 95 * Math.Pow(baseWeight, 0.4)) {
             tier = 4;
             abilityPoints = 130;
             appearance = all[13];
         // Tier 5 Hexagon: 2% at luck 1 to 3% at luck 100
-        } else if (progessBar >= 96 * Math.Pow(baseWeight, 0.4) && progessBar <= 100) {
+        } else if (roll >= 96 * Math.Pow(baseWeight, 0.4) && roll <= 100) {
             tier = 5;
             abilityPoints = 210;
             appearance = all[14];

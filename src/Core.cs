@@ -19,27 +19,27 @@ public class Core : ScriptableObject
 
         float baseWeight = 10f / luck;
         // d100 roll
-        int progessBar = UnityEngine.Random.Range(1,101);
+        int roll = UnityEngine.Random.Range(1,101);
 
         Sprite[] all = Resources.LoadAll<UnityEngine.Sprite>("Sprites/Items");
 
         // Tier 2 Grid Core
-        if (progessBar >= 41 * Math.Pow(baseWeight, 0.9) && progessBar <= 60 * Math.Pow(baseWeight, 0.8)) {
+        if (roll >= 41 * Math.Pow(baseWeight, 0.9) && roll <= 60 * Math.Pow(baseWeight, 0.8)) {
             tier = 2;
             abilityPoints = 50;
             appearance = all[6];
         // Tier 3 Lattice Core
-        } else if (progessBar >= 61 * Math.Pow(baseWeight, 0.8) && progessBar <= 80 * Math.Pow(baseWeight, 0.6)) {
+        } else if (roll >= 61 * Math.Pow(baseWeight, 0.8) && roll <= 80 * Math.Pow(baseWeight, 0.6)) {
             tier = 3;
             abilityPoints = 80;
             appearance = all[7];
         // Tier 4 Matrix Core
-        } else if (progessBar >= 81 * Math.Pow(baseWeight, 0.6) && progessBar <= 95 * Math.Pow(baseWeight, 0.4)) {
+        } else if (roll >= 81 * Math.Pow(baseWeight, 0.6) && roll <= 95 * Math.Pow(baseWeight, 0.4)) {
             tier = 4;
             abilityPoints = 130;
             appearance = all[8];
         // Tier 5 String Array Core
-        } else if (progessBar >= 96 * Math.Pow(baseWeight, 0.4) && progessBar <= 100) {
+        } else if (roll >= 96 * Math.Pow(baseWeight, 0.4) && roll <= 100) {
             tier = 5;
             abilityPoints = 210;
             appearance = all[9];

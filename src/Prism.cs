@@ -25,27 +25,27 @@ public class Prism : ScriptableObject
 
         float baseWeight = 10f / luck;
         // d100 roll
-        int progessBar = UnityEngine.Random.Range(1,101);
+        int roll = UnityEngine.Random.Range(1,101);
 
         Sprite[] all = Resources.LoadAll<UnityEngine.Sprite>("Sprites/Items");
 
         // Tier 2 Semicolon: 11% at luck 1 to 14% at luck 100
-        if (progessBar >= 41 * Math.Pow(baseWeight, 0.9) && progessBar <= 60 * Math.Pow(baseWeight, 0.8)) {
+        if (roll >= 41 * Math.Pow(baseWeight, 0.9) && roll <= 60 * Math.Pow(baseWeight, 0.8)) {
             tier = 2;
             abilityPoints = 100;
             appearance = all[1];
         // Tier 3 Colon: 5% at luck 1 to 7% at luck 100
-        } else if (progessBar >= 61 * Math.Pow(baseWeight, 0.8) && progessBar <= 80 * Math.Pow(baseWeight, 0.6)) {
+        } else if (roll >= 61 * Math.Pow(baseWeight, 0.8) && roll <= 80 * Math.Pow(baseWeight, 0.6)) {
             tier = 3;
             abilityPoints = 160;
             appearance = all[2];
         // Tier 4 "!": 4% at luck 1 to 6% at luck 100
-        } else if (progessBar >= 81 * Math.Pow(baseWeight, 0.6) && progessBar <= 95 * Math.Pow(baseWeight, 0.4)) {
+        } else if (roll >= 81 * Math.Pow(baseWeight, 0.6) && roll <= 95 * Math.Pow(baseWeight, 0.4)) {
             tier = 4;
             abilityPoints = 260;
             appearance = all[3];
         // Tier 5 "?": 2% at luck 1 to 3% at luck 100
-        } else if (progessBar >= 96 * Math.Pow(baseWeight, 0.4) && progessBar <= 100) {
+        } else if (roll >= 96 * Math.Pow(baseWeight, 0.4) && roll <= 100) {
             tier = 5;
             abilityPoints = 420;
             appearance = all[4];
