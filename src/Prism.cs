@@ -56,9 +56,8 @@ public class Prism : ScriptableObject
             appearance = all[0];
         }
         // Pick the projectile type from the available types
-        string[] arr = {"bullets"};
-        int idx = UnityEngine.Random.Range(0, arr.Length);
-        projectileType = arr[idx];
+        string[] projectileTypes = {"bullets"};
+        projectileType = projectileTypes[UnityEngine.Random.Range(0, projectileTypes.Length)];
         //Projectile type affects speed, spread, number of projectiles, and the lifespan of the projectiles
         if (projectileType == "beams") {
             int[] components = RandomlySplit(3, Mathf.RoundToInt(abilityPoints * 0.75f));
