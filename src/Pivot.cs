@@ -19,10 +19,10 @@ public class Pivot : MonoBehaviour
 // If the game is paused, no updates are performed at all
         if (!manager.gameIsPaused) {
 // Find the direction of the mouse position with respect to the pivot position of the player
-            Vector3 rotation = Camera.main.ScreenToWorldPoint(Input.mousePosition) - transform.position;
-            rotation.Normalize();
+            Vector3 direction = Camera.main.ScreenToWorldPoint(Input.mousePosition) - transform.position;
+            direction.Normalize();
 // Inverse trigonometric functions to calculate the angle to the mouse with respect to the pivot position
-            float angle = Mathf.Atan2(rotation.y, rotation.x) * Mathf.Rad2Deg;
+            float angle = Mathf.Atan2(direction.y, direction.x) * Mathf.Rad2Deg;
 // Standard rotation to set the current weapon to face towards the mouse position
             transform.rotation = Quaternion.Euler(0, 0, angle);
             
