@@ -30,7 +30,7 @@ public class InventoryMenu : MonoBehaviour
         prismHolder = transform.Find("Menu Holder/2x3/Prism").gameObject.GetComponent<Image>();
         coreHolder = transform.Find("Menu Holder/2x3/Core").gameObject.GetComponent<Image>();
 
-        weapon = GameObject.Find("Weapon").gameObject.GetComponent<Weapon>();
+        weapon = GameObject.Find("Weapon").GetComponent<Weapon>();
     }
 
     // Update is called once per frame

@@ -9,7 +9,7 @@ public class MouseOverText : MonoBehaviour, IPointerEnterHandler, IPointerExitHa
     // Start is called before the first frame update
     void Start()
     {
-        mouseBoxObject = GameObject.Find("MouseManager").gameObject.GetComponent<MouseBox>();
+        mouseBoxObject = GameObject.Find("MouseManager").GetComponent<MouseBox>();
     }
 
 // When a pointer enters the object, set the tooltip text and enable the tooltip

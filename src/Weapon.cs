@@ -49,7 +49,7 @@ public class Weapon : MonoBehaviour
     void Start()
     {
         // Fetch FirePoint
-        firePoint = transform.GetChild(0).transform;
+        firePoint = transform.GetChild(0);
 
         // Fetch Player
         player = GameObject.FindGameObjectWithTag("Player").GetComponent<Rigidbody2D>();

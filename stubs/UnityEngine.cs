@@ -39,7 +39,6 @@ namespace UnityEngine
         bool active = true;
         public string tag = "Untagged";
         public Transform transform { get; }
-        public GameObject gameObject => this;
 
         // A UI object passes typeof(RectTransform)
         public GameObject(string name, params Type[] components)
